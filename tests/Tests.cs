@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -41,5 +42,15 @@ public class Tests
         Assert.True(imageLoad.complete);
         Assert.Equal("Tests", userAgent);
         Assert.Equal(width, rawImage.texture?.width ?? 0);
+    }
+
+    [Fact]
+    public void DecryptTextGivesBackExactlyTheEncryptedText()
+    {
+        TripleDES tripleDES = TripleDES.Create();
+        string text = "The quick brown fox jumps over the lazy dog";
+        byte[] encrypted = TripleDES2.EncryptText(text, tripleDES.Key, tripleDES.IV);
+        Assert.Equal(text, TripleDES2.DecryptText(encrypted, tripleDES.Key, tripleDES.IV));
+        Assert.Null(TripleDES2.DecryptText(encrypted[..^1], tripleDES.Key, tripleDES.IV));
     }
 }

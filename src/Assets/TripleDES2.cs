@@ -53,11 +53,15 @@ class TripleDES2
 
             // Read the encrypted data from the CryptoStream
             byte[] fromEncrypt = new byte[Data.Length];
-            crStream.Read(fromEncrypt, 0, fromEncrypt.Length);
+            int count = 0, read;
+            while ((read = crStream.Read(fromEncrypt, count, fromEncrypt.Length - count)) > 0)
+            {
+                count += read;
+            }
 
             // Convert the byte array to a string
             ASCIIEncoding textConverter = new ASCIIEncoding();
-            return textConverter.GetString(fromEncrypt);
+            return textConverter.GetString(fromEncrypt, 0, count);
         }
 		catch (CryptographicException e)
         {
