@@ -8,13 +8,13 @@ public class ImageLoad : MonoBehaviour
     public UnityWebRequest img_comm;
     public bool img_comm_active = false, complete = false;
     public string assetURL;
-    public IEnumerator fetchImage(string assetURL, string header)
+    public IEnumerator fetchImage(string assetURL, string userAgent)
     {
         if (!img_comm_active)
         {
             img_comm_active = true;
             img_comm = UnityWebRequest.Get(assetURL);
-            img_comm.SetRequestHeader("User-Agent", header);
+            img_comm.SetRequestHeader("User-Agent", userAgent);
             yield return img_comm.SendWebRequest();
         }
     }
